@@ -1,0 +1,1 @@
+CREATE TABLE [CopyData] ([Data] NTEXT NOT NULL);
