@@ -35,6 +35,7 @@ namespace MVCP {
 
         private void showTrayIcon() {
             this.ni.Icon = MVCP.Properties.Resources.clipboard;
+            this.Icon = MVCP.Properties.Resources.clipboard.ToImageSource();
             this.ni.Visible = true;
             this.ni.BalloonTipText = "Double click this icon to open Multivalued Clipboard.";
             this.ni.Text = "Multivalued Clipboard";
