@@ -75,7 +75,11 @@ namespace ClipboardLibrary
                 string sourceFile = System.IO.Path.Combine(SourcePath, FileName);
                 string targetFile = System.IO.Path.Combine(TargetPath, FileName);
 
-                System.IO.File.Copy(sourceFile, targetFile, true);
+                // A folder named here is not copied as a file; the source folder's files are copied below.
+                if (!System.IO.Directory.Exists(sourceFile))
+                {
+                    System.IO.File.Copy(sourceFile, targetFile, true);
+                }
 
                  
 

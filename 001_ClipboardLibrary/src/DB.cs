@@ -20,7 +20,7 @@ namespace ClipboardLibrary
         private string query = null;
 
         /// <summary>
-        /// Returns null on success or the caught exception; on failure the connection stays open.
+        /// Returns null on success or the caught exception; the connection is closed either way.
         /// </summary>
         public Exception SetData(string Data)
         {
@@ -39,6 +39,7 @@ namespace ClipboardLibrary
             }
             catch (Exception ex)
             {
+                con?.Close();
                 return ex;
             }
         }
@@ -67,7 +68,7 @@ namespace ClipboardLibrary
             }
             catch(Exception ex)
             {
-                con.Close();
+                con?.Close();
                 return null;
             }
         }

@@ -43,6 +43,9 @@ namespace MVCP {
                 Show();
                 WindowState = WindowState.Normal;
             };
+            this.Closed += delegate(object sender, EventArgs args) {
+                ni.Dispose();
+            };
         }
         protected override void OnStateChanged(EventArgs e) {
             if (WindowState == System.Windows.WindowState.Minimized)
@@ -69,13 +72,13 @@ namespace MVCP {
         }
 
         [STAThread]
-        private void listBox1_SelectionChanged(object sender, SelectionChangedEventArgs e) {
+        private async void listBox1_SelectionChanged(object sender, SelectionChangedEventArgs e) {
             if (listBox1.SelectedValue == null)
                 return;
             System.Windows.Clipboard.SetText(listBox1.SelectedValue.ToString());
             this.Title = "Copied! Now Paste it";
-            // This sleep runs on the UI thread, so the window stays unresponsive for that second.
-            Thread.Sleep(1000);
+            // Waits without blocking the UI thread, so the window repaints with the new title.
+            await System.Threading.Tasks.Task.Delay(1000);
             this.Title = "Multivalued Clipboard (Text Only Version)";
         }
 

@@ -13,6 +13,7 @@ namespace MVCP {
         public static ImageSource ToImageSource(this Icon icon) {
             Bitmap bitmap = icon.ToBitmap();
             IntPtr hBitmap = bitmap.GetHbitmap();
+            bitmap.Dispose();
 
             ImageSource wpfBitmap = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap,
                 IntPtr.Zero,

@@ -68,11 +68,15 @@ namespace ClipboardLibrary.Tests
         [Fact]
         public void PasteDirectory_CopiesTopLevelFilesOnly()
         {
-            string target = Directory.CreateDirectory(Path.Combine(root, "target")).FullName;
-            Assert.Null(clipfunc.PasteDirectory(Path.Combine(root, "src"), target, "a.txt"));
-            string[] copied = Array.ConvertAll(Directory.GetFileSystemEntries(target), Path.GetFileName);
-            Array.Sort(copied);
-            Assert.Equal(new[] { "a.txt", "b.txt" }, copied);
+            // Named either by one of its files or by one of its folders.
+            foreach (string name in new[] { "a.txt", "sub" })
+            {
+                string target = Directory.CreateDirectory(Path.Combine(root, "target-" + name)).FullName;
+                Assert.Null(clipfunc.PasteDirectory(Path.Combine(root, "src"), target, name));
+                string[] copied = Array.ConvertAll(Directory.GetFileSystemEntries(target), Path.GetFileName);
+                Array.Sort(copied);
+                Assert.Equal(new[] { "a.txt", "b.txt" }, copied);
+            }
         }
 
         [Fact]
