@@ -20,22 +20,18 @@ namespace ClipboardLibrary
         /// </summary>
         public IDataObject GetTextData()
         {
-            IDataObject data = null;
             try
             {
-                 data = Clipboard.GetDataObject();
-                return data;
-               
+                return Clipboard.GetDataObject();
             }
-            catch(Exception ex)
+            catch(Exception)
             {
                 return null;
             }
         }
         public StringCollection GetFileReference()
         {
-            StringCollection path = Clipboard.GetFileDropList();
-            return path;
+            return Clipboard.GetFileDropList();
         }
 
         /// <summary>
@@ -88,11 +84,11 @@ namespace ClipboardLibrary
                     // Only top-level files are copied; subfolders and their contents are skipped.
                     string[] files = System.IO.Directory.GetFiles(SourcePath);
 
-                    foreach (string i in files)
+                    foreach (string file in files)
                     {
-                        FileName = System.IO.Path.GetFileName(i);
+                        FileName = System.IO.Path.GetFileName(file);
                         targetFile = System.IO.Path.Combine(TargetPath, FileName);
-                        System.IO.File.Copy(i, targetFile, true);
+                        System.IO.File.Copy(file, targetFile, true);
                     }
                 }
                 else

@@ -49,7 +49,6 @@ namespace ClipboardLibrary
             // string.
             query = "Select * from [CopyData]";
             List<string> ret = new List<string>();
-            string s = null;
             try
             { 
                 con = new SqlCeConnection(conectionstring);
@@ -59,14 +58,13 @@ namespace ClipboardLibrary
                 // Rows come back in whatever order the engine returns.
                 while(sdr.Read())
                 {
-                    s = sdr.GetString(0);
-                    ret.Add(s);
+                    ret.Add(sdr.GetString(0));
                 }
 
                 con.Close();
                 return ret;
             }
-            catch(Exception ex)
+            catch(Exception)
             {
                 con?.Close();
                 return null;
