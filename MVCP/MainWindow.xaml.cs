@@ -58,7 +58,7 @@ namespace MVCP {
         /// marshalled to the UI thread, then the thread sleeps one second to pace polling.
         /// </summary>
         private void threadInit() {
-            this.Dispatcher.Invoke((Action)(() => {
+            this.Dispatcher.Invoke(() => {
                 try {
                     // Skips text already listed and text that is empty or only whitespace, so the
                     // list holds distinct non-empty snippets.
@@ -67,7 +67,7 @@ namespace MVCP {
                         listBox1.Items.Add(System.Windows.Clipboard.GetText());
                     }
                 } catch (Exception) { }
-            }));
+            });
             Thread.Sleep(1000);
         }
 
