@@ -107,8 +107,7 @@ namespace MVCP {
         }
 
         private void button2_Click(object sender, RoutedEventArgs e) {
-            AboutBox1 ab = new AboutBox1();
-            ab.ShowDialog();
+            new AboutBox1().ShowDialog();
         }
     }
 }
